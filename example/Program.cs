@@ -21,6 +21,8 @@ public class Scene
 		var eric1 = new GameObject("eric1");
 		eric.AddComponent<Rigidbody>();
 		eric1.AddComponent<Rigidbody>();
+		eric.AddComponent<hit>();
+		eric1.AddComponent<hit>();
 		eric.AddComponent<Animation>().CrossFade("Allosaurus_Run");
 		boat.AddComponent<AudioSource>();
 		start = boat.AddComponent<start>();
@@ -86,8 +88,9 @@ public class Scene
 			case "down": Swipe(0, -200); break;
 			case "left": Swipe(-200, 0); break;
 			case "right": Swipe(200, 0); break;
+			case "crash": eric.SendMessage("OnCollisionEnter", new Collision()); break;
 			case "wait" when words.Length == 2 && float.TryParse(words[1], out var seconds): Run(seconds / Step); break;
-			default: return "commands: beginner, expert, master, home, pause, play, rate, up, down, left, right, wait SECONDS";
+			default: return "commands: beginner, expert, master, home, pause, play, rate, up, down, left, right, crash, wait SECONDS";
 		}
 		Run(10);
 		return Screen();

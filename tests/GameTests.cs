@@ -103,4 +103,38 @@ public class GameTests
 		new Scene().Command("rate");
 		Assert.Contains("open market://details?id=com.example.runnergame", output.ToString());
 	}
+
+	[Fact]
+	public void ACrashShowsGameOverAndSavesOnlyABeatenHighScoreOfTheLevelPlayed()
+	{
+		PlayerPrefs.SetInt("Ghs1", 50);
+		PlayerPrefs.SetInt("Ghs2", 10);
+		PlayerPrefs.SetInt("Ghs3", 10);
+		var scene = new Scene();
+		Assert.Equal(scene.Screen(), scene.Command("crash"));
+		scene.Command("beginner");
+		scene.Command("wait 5");
+		var screen = scene.Command("crash");
+		var hs = (int)scene.boat.transform.position.z;
+		Assert.StartsWith($"board share home pause nhs scorev=\"Score : {hs}\" scorem=\"  Score  : {hs}\"", screen);
+		Assert.Equal((hs, 10, 10), (PlayerPrefs.GetInt("Ghs1", 0), PlayerPrefs.GetInt("Ghs2", 0), PlayerPrefs.GetInt("Ghs3", 0)));
+		scene.Command("home");
+		scene.Command("beginner");
+		Assert.DoesNotContain("nhs", scene.Command("crash"));
+		Assert.Equal(hs, PlayerPrefs.GetInt("Ghs1", 0));
+	}
+
+	[Fact]
+	public void HomeAfterGameOverShowsTheNewHighScore()
+	{
+		PlayerPrefs.SetInt("Ghs3", 0);
+		var scene = new Scene();
+		scene.Command("master");
+		Assert.Contains("scoreb", scene.Command("home"));
+		scene.Command("crash");
+		var hs = (int)scene.boat.transform.position.z;
+		var screen = scene.Command("home");
+		Assert.StartsWith("board ", screen);
+		Assert.Contains($"highscore3=\"{hs}\"", screen);
+	}
 }

@@ -147,6 +147,8 @@ public class start : MonoBehaviour
 							 speed ++               ;
 						}
 						transform.Translate( Vector3.forward * Time.deltaTime *speed );
+						hs = (int)( transform.position.z ) ;
+						scorev.text = "Score : " + hs ;
 
 
 						
