@@ -94,7 +94,6 @@ public class gesturedetection2 : MonoBehaviour
 
 
 									float swipeDist =(touch.position - startPos).magnitude;
-								Vector2 endPos =    touch.position;
 
 
 								if ( Mathf.Abs( touch.position.x - startPos.x) < comfortZoneVerticalSwipe && swipeDist > minSwipeDistance &&( (Mathf.Sign(touch.position.y - startPos.y) > 0) && !moving  &&( start.pos == 1 || start.npos == (int)'a' )&&!eric.GetComponent<Animation>().IsPlaying("Allosaurus_Jump") )){
