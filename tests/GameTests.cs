@@ -115,13 +115,13 @@ public class GameTests
 		scene.Command("beginner");
 		scene.Command("wait 5");
 		var screen = scene.Command("crash");
-		var hs = (int)scene.boat.transform.position.z;
-		Assert.StartsWith($"board share home pause nhs scorev=\"Score : {hs}\" scorem=\"  Score  : {hs}\"", screen);
-		Assert.Equal((hs, 10, 10), (PlayerPrefs.GetInt("Ghs1", 0), PlayerPrefs.GetInt("Ghs2", 0), PlayerPrefs.GetInt("Ghs3", 0)));
+		var score = (int)scene.boat.transform.position.z;
+		Assert.StartsWith($"board share home pause nhs scorev=\"Score : {score}\" scorem=\"  Score  : {score}\"", screen);
+		Assert.Equal((score, 10, 10), (PlayerPrefs.GetInt("Ghs1", 0), PlayerPrefs.GetInt("Ghs2", 0), PlayerPrefs.GetInt("Ghs3", 0)));
 		scene.Command("home");
 		scene.Command("beginner");
 		Assert.DoesNotContain("nhs", scene.Command("crash"));
-		Assert.Equal(hs, PlayerPrefs.GetInt("Ghs1", 0));
+		Assert.Equal(score, PlayerPrefs.GetInt("Ghs1", 0));
 	}
 
 	[Fact]
@@ -132,9 +132,9 @@ public class GameTests
 		scene.Command("master");
 		Assert.Contains("scoreb", scene.Command("home"));
 		scene.Command("crash");
-		var hs = (int)scene.boat.transform.position.z;
+		var score = (int)scene.boat.transform.position.z;
 		var screen = scene.Command("home");
 		Assert.StartsWith("board ", screen);
-		Assert.Contains($"highscore3=\"{hs}\"", screen);
+		Assert.Contains($"highscore3=\"{score}\"", screen);
 	}
 }

@@ -31,7 +31,7 @@ public class start : MonoBehaviour
 		public GameObject nhs ;
 		public GameObject tapper ;
 		[System.NonSerialized]
-		static public int hs;
+		static public int score;
 		public Transform eric;
 		public Transform eric1;
 		public Transform cam;
@@ -147,8 +147,8 @@ public class start : MonoBehaviour
 							 speed ++               ;
 						}
 						transform.Translate( Vector3.forward * Time.deltaTime *speed );
-						hs = (int)( transform.position.z ) ;
-						scorev.text = "Score : " + hs ;
+						score = (int)( transform.position.z ) ;
+						scorev.text = "Score : " + score ;
 
 
 						
@@ -163,7 +163,7 @@ public class start : MonoBehaviour
 								}
 								  gesturedetection2.p = 0         ;
 								 c =  0                           ;
-								 hs =  0                          ;
+								 score =  0                          ;
 								 npos =  100                       ;
 								scorem.gameObject.active = false;
 								  eric.GetComponent<Rigidbody>().isKinematic =  true                ;
@@ -208,29 +208,29 @@ public class start : MonoBehaviour
 								scoreb.gameObject.active = false;
 								scorem.gameObject.active = true;
 
-								scorem.text = "  Score  : " + hs                    ;
+								scorem.text = "  Score  : " + score                    ;
 
 
-								if ( l == 0 && PlayerPrefs.GetInt("Ghs1",0)< hs ) {
+								if ( l == 0 && PlayerPrefs.GetInt("Ghs1",0)< score ) {
 
 										nhs.active = true;
 
-										PlayerPrefs.SetInt( "Ghs1" , hs );
+										PlayerPrefs.SetInt( "Ghs1" , score );
 
 								}
-								else if ( l == 1 && PlayerPrefs.GetInt("Ghs2",0)< hs ) {
+								else if ( l == 1 && PlayerPrefs.GetInt("Ghs2",0)< score ) {
 
 										nhs.active = true;
 
 
-										PlayerPrefs.SetInt( "Ghs2" , hs );
+										PlayerPrefs.SetInt( "Ghs2" , score );
 
 								}
-								else if ( l == 2 && PlayerPrefs.GetInt("Ghs3",0)< hs ) {
+								else if ( l == 2 && PlayerPrefs.GetInt("Ghs3",0)< score ) {
 
 										nhs.active = true;
 
-										PlayerPrefs.SetInt( "Ghs3" , hs );
+										PlayerPrefs.SetInt( "Ghs3" , score );
 
 								}
 								npos = 98;
