@@ -35,7 +35,7 @@ public class GameTests
 		Assert.Contains("tapper", screen);
 		Assert.DoesNotContain("board", screen);
 		scene.Command("beginner");
-		Assert.Equal(2, start.l);
+		Assert.Equal(2, start.level);
 		Assert.Contains("tapper", scene.Command("wait 2"));
 		Assert.DoesNotContain("tapper", scene.Command("wait 1"));
 	}

@@ -38,7 +38,7 @@ public class start : MonoBehaviour
 		[System.NonSerialized]
 		static public int i = 0;
 		[System.NonSerialized]
-		static public int l;
+		static public int level;
 		public int f;
 		public int c ;
 		public int n ;
@@ -54,7 +54,7 @@ public class start : MonoBehaviour
 
 				if ( npos == (int)'d' ) {
 
-						l = 0;
+						level = 0;
 						npos = 1;
 						pos = 1;
 
@@ -64,7 +64,7 @@ public class start : MonoBehaviour
 
 				if ( npos == (int)'d' ) {
 
-						l = 1;
+						level = 1;
 						npos = 1;
 						pos = 1;
 
@@ -74,7 +74,7 @@ public class start : MonoBehaviour
 
 				if ( npos == (int)'d' ) {
 
-						l = 2;
+						level = 2;
 						npos = 1;
 						pos = 1;
 
@@ -211,14 +211,14 @@ public class start : MonoBehaviour
 								scorem.text = "  Score  : " + score                    ;
 
 
-								if ( l == 0 && PlayerPrefs.GetInt("Ghs1",0)< score ) {
+								if ( level == 0 && PlayerPrefs.GetInt("Ghs1",0)< score ) {
 
 										nhs.active = true;
 
 										PlayerPrefs.SetInt( "Ghs1" , score );
 
 								}
-								else if ( l == 1 && PlayerPrefs.GetInt("Ghs2",0)< score ) {
+								else if ( level == 1 && PlayerPrefs.GetInt("Ghs2",0)< score ) {
 
 										nhs.active = true;
 
@@ -226,7 +226,7 @@ public class start : MonoBehaviour
 										PlayerPrefs.SetInt( "Ghs2" , score );
 
 								}
-								else if ( l == 2 && PlayerPrefs.GetInt("Ghs3",0)< score ) {
+								else if ( level == 2 && PlayerPrefs.GetInt("Ghs3",0)< score ) {
 
 										nhs.active = true;
 
