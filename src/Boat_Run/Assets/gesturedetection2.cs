@@ -17,7 +17,7 @@ public class gesturedetection2 : MonoBehaviour
 		public Transform eric;
 		public Transform bigc;
 		[System.NonSerialized]
-		static public int p;
+		static public int lane;
 		public bool moving;
 
 		public AudioClip j;
@@ -32,7 +32,7 @@ public class gesturedetection2 : MonoBehaviour
 
 				if ( right  ) {
 
-						p++;
+						lane++;
 
 						StartCoroutine( jumpObject(transform,transform.position,new Vector3(transform.position.x+3.5f,transform.position.y,transform.position.z+Time.deltaTime*start.speed),0.1f));
 
@@ -40,7 +40,7 @@ public class gesturedetection2 : MonoBehaviour
 				}
 				else {
 
-						p--;
+						lane--;
 
 						StartCoroutine( jumpObject(transform,transform.position,new Vector3(transform.position.x-3.5f,transform.position.y,transform.position.z+Time.deltaTime*start.speed),0.1f));
 
@@ -75,7 +75,7 @@ public class gesturedetection2 : MonoBehaviour
 		public virtual void  Update (){
 
 				if ( start.npos == 1)
-						p = 0;
+						lane = 0;
 				if( ( Input.touchCount > 0)&&(start.pos == 1) ){
 
 					 Touch touch  = Input.touches[0];
@@ -111,11 +111,11 @@ public class gesturedetection2 : MonoBehaviour
 									eric.GetComponent<Animation>().CrossFade("Allosaurus_Hit02");
 									eric.GetComponent<Animation>().CrossFadeQueued("Allosaurus_Run");
 								}
-								if ( p >= 0 && Mathf.Abs( touch.position.y - startPos.y) < comfortZoneHorizontalSwipe && swipeDist > minSwipeDistance && ( (Mathf.Sign(touch.position.x - startPos.x) < 0) && ! moving )){
+								if ( lane >= 0 && Mathf.Abs( touch.position.y - startPos.y) < comfortZoneHorizontalSwipe && swipeDist > minSwipeDistance && ( (Mathf.Sign(touch.position.x - startPos.x) < 0) && ! moving )){
 									moving = true;
 									updateSwipe( false );
 								}
-								if ( p <= 0 && Mathf.Abs( touch.position.y - startPos.y) < comfortZoneHorizontalSwipe && swipeDist > minSwipeDistance && ( (Mathf.Sign(touch.position.x - startPos.x) > 0) && ! moving)){
+								if ( lane <= 0 && Mathf.Abs( touch.position.y - startPos.y) < comfortZoneHorizontalSwipe && swipeDist > minSwipeDistance && ( (Mathf.Sign(touch.position.x - startPos.x) > 0) && ! moving)){
 									moving = true;
 									updateSwipe( true );
 								}

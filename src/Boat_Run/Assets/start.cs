@@ -161,9 +161,9 @@ public class start : MonoBehaviour
 								if( f%3 == 0 && f < 30  ){
 								    i = 0 ;
 								}
-								  gesturedetection2.p = 0         ;
+								  gesturedetection2.lane = 0      ;
 								 c =  0                           ;
-								 score =  0                          ;
+								 score =  0                       ;
 								 npos =  100                       ;
 								scorem.gameObject.active = false;
 								  eric.GetComponent<Rigidbody>().isKinematic =  true                ;
