@@ -117,7 +117,7 @@ public class start : MonoBehaviour
 				
 		}
 
-		public virtual IEnumerator  tapp (){
+		public virtual IEnumerator  hideTapper (){
 
 
 				yield return new WaitForSeconds(3);
@@ -134,7 +134,7 @@ public class start : MonoBehaviour
 						if ( npos == 1 ) {
 
 								tapper.gameObject.active =  true ;
-								StartCoroutine (tapp());
+								StartCoroutine (hideTapper());
 								board.gameObject.active =  false ;
 								 share.active =  false ;
 								scoreb.gameObject.active = true;
